@@ -45,9 +45,9 @@ public class LevelSelctionClickListener : MonoBehaviour {
 			lev.transform.GetChild(i).GetComponent<DialogButton>().TouchUp_Click_Event+=levelUpClickEvent;
 				}
 	// Children 1 to LevelsUnlocked get their unlocked sprite, named one above the index. With
-	// LevelsUnlocked 2, children 1 and 2 load "2o" and "3o". Levels must have at least
-	// LevelsUnlocked+1 children.
-	for(	int i=1;i<=level;i++)
+	// LevelsUnlocked 2, children 1 and 2 load "2o" and "3o". Once all levels are won, the loop
+	// stops at the last child.
+	for(	int i=1;i<=level && i<lev.transform.childCount;i++)
 		{
 			string lv = (i+1)+"o";
 			lev.transform.GetChild(i).GetComponent<SpriteRenderer> ().sprite = Resources.Load (lv, typeof(Sprite)) as Sprite;

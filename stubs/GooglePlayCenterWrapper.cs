@@ -13,7 +13,7 @@ public static class GooglePlayCenterWrapper {
         achievement_19 = "achievement_19", achievement_20 = "achievement_20";
 
     static bool signedIn;
-    static readonly List<string> unlocked = new List<string>();
+    static List<string> unlocked = new List<string>();
 
     public static bool isSignedIn() { return signedIn; }
 

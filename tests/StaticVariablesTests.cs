@@ -5,6 +5,7 @@ using Xunit;
 public class StaticVariablesTests {
     [Fact]
     public void ResetValuesPutsBackTheRoundAndKeepsTheSettings() {
+        Play.Reset(typeof(StaticVariables));
         StaticVariables.timeFloat = 3f;
         StaticVariables.score = 70;
         StaticVariables.mHealth = 10;
@@ -28,6 +29,5 @@ public class StaticVariablesTests {
         Assert.Equal(1, StaticVariables.gameMode);
         Assert.Equal(7, StaticVariables.currentLevel);
         Assert.False(StaticVariables.isSound || StaticVariables.iseffects || StaticVariables.issetting);
-        typeof(StaticVariables).TypeInitializer.Invoke(null, null);
     }
 }
