@@ -37,6 +37,8 @@ public class ClickListeners : MonoBehaviour {
     }
 
     void Start() {
+        StaticVariables.resetValues();
+        StaticVariables.isGameOver = false;
         // PlayerPrefs.GetInt returns 0 for a missing key. timeLimit therefore holds whole seconds,
         // stored in a float.
         targetScore = PlayerPrefs.GetInt("targetScore");
@@ -239,7 +241,7 @@ public class ClickListeners : MonoBehaviour {
                         LevelCompleteSound.audio.Play();
                     }
 
-                    if (GameObject.Find("TextDisplay").activeInHierarchy) {
+                    if (GameObject.Find("TextDisplay") != null) {
                         GameObject.Find("TextDisplay").SetActive(false);
                     }
                     StaticVariables.isGameOver = true;
@@ -391,7 +393,7 @@ public class ClickListeners : MonoBehaviour {
                     LevelFailSound.audio.Play();
                 }
 
-                if (GameObject.Find("TextDisplay").activeInHierarchy) {
+                if (GameObject.Find("TextDisplay") != null) {
                     GameObject.Find("TextDisplay").SetActive(false);
                 }
 

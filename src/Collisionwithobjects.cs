@@ -16,9 +16,9 @@ public class Collisionwithobjects : MonoBehaviour {
 	private AudioSource hitSound;
 	public AudioClip hitClip;
 	/// <summary>
-	/// Static, so every instance shares this one slot.
+	/// Each object keeps its own, so two explosions within a second both go.
 	/// </summary>
-	private static GameObject objtoremove;
+	private GameObject objtoremove;
 	// particles ref
 	private GameObject particle;
 	private GameObject waterParticle;
