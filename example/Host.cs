@@ -56,12 +56,16 @@ public static class Host {
                 Frames(1);
                 break;
             case "touch":
-                Input.SetTouch(new Vector2(Number(words[1]), Number(words[2])));
+                Input.SetTouch(words.Length > 3 ? (int)Number(words[3]) : 0, new Vector2(Number(words[1]), Number(words[2])));
                 Frames(1);
                 break;
             case "lift":
-                Input.SetTouch(null);
+                Input.SetTouch(words.Length > 1 ? (int)Number(words[1]) : 0, null);
                 Frames(1);
+                break;
+            case "background":
+            case "foreground":
+                foreach (GameObject go in Engine.objects.ToList()) go.SendMessage("OnApplicationPause", command == "background");
                 break;
             case "mouse":
                 Input.SetMouse(new Vector3(Number(words[1]), Number(words[2]), 0), true);

@@ -216,8 +216,9 @@ public class ClickListeners : MonoBehaviour {
             transform.position = new Vector3(transform.position.x, -101.1686f, transform.position.z);
         }
 
-        // Music follows isSound every frame, so toggling sound back on restarts it.
-        if (StaticVariables.isSound) {
+        // Music follows isSound every frame, so toggling sound back on restarts it, until the
+        // level is won or lost.
+        if (StaticVariables.isSound && !StaticVariables.isGameOver) {
             if (!GameplaySound.audio.isPlaying) {
                 GameplaySound.audio.Play();
             }
@@ -497,8 +498,11 @@ public class ClickListeners : MonoBehaviour {
     {
         GssAdSdk.MelrovikAds.onApplicationResume();
     }
-    void onApplicationPause(bool isPaued)
+    // The engine sends this with false when the app comes back.
+    void OnApplicationPause(bool isPaued)
     {
         GssAdSdk.MelrovikAds.onApplicationPause(isPaued);
+        if (!isPaued)
+            onApplicationResume();
     }
 }

@@ -45,8 +45,11 @@ public class MainMenuClickListener : GSSNetworkHandlerDelegate {
 		MelrovikAds.onApplicationResume();
 	}
 	
-	void onApplicationPause(bool isPaued){
+	// The engine sends this with false when the app comes back.
+	void OnApplicationPause(bool isPaued){
 		MelrovikAds.onApplicationPause(isPaued);
+		if (!isPaued)
+			onApplicationResume();
 	}
 
 	/// <summary>
@@ -155,6 +158,7 @@ public class MainMenuClickListener : GSSNetworkHandlerDelegate {
 		// The music and effects toggles start hidden, and the settings button reveals them.
 		sound.SetActive (false);
 		effects.SetActive (false);
+		StaticVariables.issetting = true;
 
 
 		if (StaticVariables.isSound) {

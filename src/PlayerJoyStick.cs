@@ -23,6 +23,10 @@ public class PlayerJoyStick : MonoBehaviour {
 	/// -1 means no touch is tracked.
 	/// </summary>
 	private int touchToWatch = -1;
+	/// <summary>
+	/// The finger on the joystick. Its touch index drops when an earlier finger lifts.
+	/// </summary>
+	private int fingerToWatch = -1;
 	private float distanceSpeed;
 	private ClickListeners mClickListener;
 	private string[]  AnimationClipsIdle;
@@ -67,6 +71,7 @@ public class PlayerJoyStick : MonoBehaviour {
 						{
 							isJoyStickTouched = true;
 							touchToWatch = i;
+							fingerToWatch = Input.GetTouch(i).fingerId;
 							break;
 						}
 					}
@@ -87,9 +92,16 @@ public class PlayerJoyStick : MonoBehaviour {
 			
 			if(isJoyStickTouched && Input.touchCount > 0)
 			{
-				// The touch must stay in the left quarter of the screen. Moving further right
-				// drops the joystick and idles the horse.
-				if(Input.GetTouch(0).position.x < Screen.width/4)
+				// Finds the joystick finger's touch again; -1 once that finger has lifted.
+				touchToWatch = -1;
+				for(int i = 0; i < Input.touchCount; i++)
+				{
+					if(Input.GetTouch(i).fingerId == fingerToWatch)
+						touchToWatch = i;
+				}
+				// The touch must stay in the left quarter of the screen. Moving further right, or
+				// lifting it while another finger stays, drops the joystick and idles the horse.
+				if(touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width/4)
 				{
 					joyTrans.position = moveJoyStick();
 					moveHorseWithRotation();

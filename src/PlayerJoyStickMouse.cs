@@ -76,6 +76,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 						isJoyStickTouched = false;
 						joyTrans.position = joystickOrigionalpos;
 						fingerId = -1;
+						StaticVariables.isHorseMoving = false;
 						runIdleAnim();
 						
 						print("JoystickTouch");

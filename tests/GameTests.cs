@@ -69,6 +69,8 @@ public class GameTests {
         Assert.Null(Play.Find("Controls"));
         Assert.Null(Play.Find("PauseButton"));
         Assert.True(Play.Playing("LevelCompleteSound"));
+        Play.Do("wait 0.1");
+        Assert.False(Play.Playing("GameplaySound"));
         Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
 
         Play.Do("tap Next");
@@ -104,6 +106,7 @@ public class GameTests {
         Assert.Null(Play.Find("Controls"));
         Assert.Null(Play.Find("JumpButton"));
         Assert.True(Play.Playing("LevelFailSound"));
+        Assert.False(Play.Playing("GameplaySound"));
 
         Play.Do("tap GameOverRestart");
         Assert.NotNull(Play.Find("ObjectiveObj"));
@@ -213,6 +216,13 @@ public class GameTests {
         Play.Do("wait 1");
         Assert.False(StaticVariables.isHorseMoving);
         Assert.Equal(z, Elephant.position.z);
+
+        Vector3 at = Elephant.position;
+        Play.Do("lift", "touch 700 100", "touch 80 120 1", "wait 1");
+        Assert.True(Vector3.Distance(at, Elephant.position) > 5);
+        at = Elephant.position;
+        Play.Do("lift", "wait 1");
+        Assert.True(Vector3.Distance(at, Elephant.position) > 5);
     }
 
     [Fact]
@@ -231,10 +241,14 @@ public class GameTests {
     }
 
     [Fact]
-    public void QuitTellsTheAdSdkInTheMenuAndInTheGame() {
+    public void PauseResumeAndQuitTellTheAdSdkInTheMenuAndInTheGame() {
         Play.Start();
+        Assert.Contains("ads: application pause True", Play.Do("background"));
+        Assert.Contains("ads: application resume", Play.Do("foreground"));
         Assert.Contains("ads: application quit", Play.Do("quit"));
         Level(1);
+        Assert.Contains("ads: application pause True", Play.Do("background"));
+        Assert.Contains("ads: application resume", Play.Do("foreground"));
         Assert.Contains("ads: application quit", Play.Do("quit"));
     }
 }
