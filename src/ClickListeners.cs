@@ -356,9 +356,7 @@ public class ClickListeners : MonoBehaviour {
                     StaticVariables.timeFloat -= Time.deltaTime;
                 }
 
-                string seconds = ToHoursMinutesSeconds(StaticVariables.timeFloat); ;
-
-                GameObject.Find("Time").GetComponent<TextMesh>().text = seconds;
+                GameObject.Find("Time").GetComponent<TextMesh>().text = ToClockTime(StaticVariables.timeFloat);
             }
 
             // This check sits outside the pause guard, but timeFloat only falls while unpaused.
@@ -431,25 +429,15 @@ public class ClickListeners : MonoBehaviour {
     /// <summary>
     /// Formats as mm:ss; 125.7 gives "02:05".
     /// </summary>
-    private string ToHoursMinutesSeconds(float seconds) {
+    private string ToClockTime(float seconds) {
         var secs = seconds % 60;
-        var secsdiv = secs * 1000;
-        secsdiv %= 100;
         var min = (int)seconds / 60;
-        var hours = min / 60;
-        var separator = " ";
-        separator = ":";
-        return ToDualDigit(min) + separator + ToDualDigit((int)secs);
+        return ToDualDigit(min) + ":" + ToDualDigit((int)secs);
     }
     private string ToMinutesSeconds(float seconds)
     {
         var secs = seconds % 60;
-        var secsdiv = secs * 1000;
-        secsdiv %= 100;
         var min = (int)seconds / 60;
-        var hours = min / 60;
-        var separator = " ";
-        separator = ":";
 
         if (!ToDualDigit((int)secs).Equals("00"))
         {
