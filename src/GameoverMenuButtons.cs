@@ -16,14 +16,14 @@ public class GameoverMenuButtons : MonoBehaviour {
 	void Start () {
 		if (MainMenuButton!= null)
 		{
-			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MainMenuClickListener);
-			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(MainMenuUpClickListener); 
+			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += MainMenuClickListener;
+			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += MainMenuUpClickListener;
 		}
 
 		if (restart != null)
 		{
-			restart.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restartClickListener);
-			restart.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(restartUpClickListener); 
+			restart.GetComponent<DialogButton>().TouchDown_Click_Event += restartClickListener;
+			restart.GetComponent<DialogButton>().TouchUp_Click_Event += restartUpClickListener;
 		}
 		// Found by name when the dialog starts. Every press listener plays it while sound effects
 		// are on.

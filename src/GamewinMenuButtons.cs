@@ -20,20 +20,20 @@ public class GamewinMenuButtons : MonoBehaviour {
 
 		if (MainMenuButton!= null)
 		{
-			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MainMenuClickListener);
-			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(MainMenuUpClickListener); 
+			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += MainMenuClickListener;
+			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += MainMenuUpClickListener;
 		}
 
 		if (restart != null)
 		{
-			restart.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restartClickListener);
-			restart.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(restartUpClickListener); 
+			restart.GetComponent<DialogButton>().TouchDown_Click_Event += restartClickListener;
+			restart.GetComponent<DialogButton>().TouchUp_Click_Event += restartUpClickListener;
 		}
 
 		if (Next!= null)
 		{
-			Next.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(NextClickListener);
-			Next.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(NextUpClickListener); 
+			Next.GetComponent<DialogButton>().TouchDown_Click_Event += NextClickListener;
+			Next.GetComponent<DialogButton>().TouchUp_Click_Event += NextUpClickListener;
 		}
 		btnClick = GameObject.Find("btnClickSound");
 

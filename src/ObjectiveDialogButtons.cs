@@ -17,14 +17,14 @@ public class ObjectiveDialogButtons : MonoBehaviour {
 	void Start () {
 		if (OK != null)
 		{
-			OK.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restartClickListener);
-			OK.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(restartUpClickListener); 
+			OK.GetComponent<DialogButton>().TouchDown_Click_Event += OKClickListener;
+			OK.GetComponent<DialogButton>().TouchUp_Click_Event += OKUpClickListener;
 		}
 		btnClick = GameObject.Find("btnClickSound");
 	}
 	
 
-	private void restartClickListener(System.Object sender)
+	private void OKClickListener(System.Object sender)
 	{
 		if(StaticVariables.iseffects)
 		{
@@ -35,7 +35,7 @@ public class ObjectiveDialogButtons : MonoBehaviour {
 	/// <summary>
 	/// Only visibility changes here: score, pause and game-over flags are left as they are.
 	/// </summary>
-	private void restartUpClickListener(System.Object sender)
+	private void OKUpClickListener(System.Object sender)
 	{
 		objectiveDialog.SetActive(false);
 		Controls.SetActive(true);

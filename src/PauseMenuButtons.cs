@@ -18,20 +18,20 @@ public class PauseMenuButtons : MonoBehaviour {
 	void Start () {
 		if (MainMenuButton!= null)
 		{
-			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MainMenuClickListener);
-			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(MainMenuUpClickListener); 
+			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += MainMenuClickListener;
+			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += MainMenuUpClickListener;
 		}
 		
 		if (restart != null)
 		{
-			restart.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restartClickListener);
-			restart.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(restartUpClickListener); 
+			restart.GetComponent<DialogButton>().TouchDown_Click_Event += restartClickListener;
+			restart.GetComponent<DialogButton>().TouchUp_Click_Event += restartUpClickListener;
 		}
 		
 		if (resume!= null)
 		{
-			resume.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(resumeClickListener);
-			resume.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(resumeUpClickListener); 
+			resume.GetComponent<DialogButton>().TouchDown_Click_Event += resumeClickListener;
+			resume.GetComponent<DialogButton>().TouchUp_Click_Event += resumeUpClickListener;
 		}
 		btnClick = GameObject.Find("btnClickSound");
 	}
