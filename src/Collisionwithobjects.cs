@@ -101,7 +101,7 @@ public class Collisionwithobjects : MonoBehaviour {
 
 				// Retagging makes the score block below skip this object, so an explosion scores
 				// once in this call. It also keeps later hits from exploding it again.
-				gameObject.gameObject.collider.tag = "Untagged";
+				gameObject.collider.tag = "Untagged";
 			}
 
 			// display particle effects

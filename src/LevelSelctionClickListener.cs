@@ -22,8 +22,6 @@ public class LevelSelctionClickListener : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		int cads=PlayerPrefs.GetInt("cad");
-
 		lockeddialog.SetActive (false);
 
 		int level=PlayerPrefs.GetInt ("LevelsUnlocked");

@@ -91,9 +91,6 @@ public class PauseMenuButtons : MonoBehaviour {
 	private void resumeUpClickListener(System.Object sender)
 	{
 		StaticVariables.game_Pause = false;
-		int sound;
-		
-		sound = PlayerPrefs.GetInt("sound");
 		
 		// Restart needs no such step because the reload rebuilds the scene.
 		jumpBtn.SetActive(true);
