@@ -72,13 +72,12 @@ public class MainMenuClickListener : GSSNetworkHandlerDelegate {
 	
 	void Start () {
 		// Config runs only while the SDK flag is still false, so returning to the menu skips it.
-		// Boolean.Parse("false") yields false.
 		if (!MelrovikAds.melrovikAdsSdk_initialized)
 		{
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			
 			NetworkHandler networkHandler = new NetworkHandler(this);
-			MelrovikAds.setConfig(Boolean.Parse("false"),"com.example.wild.elephantsimulator","Elephant Simulator","3", networkHandler, MelrovikAds.ScreenOrientation_Landscape);
+			MelrovikAds.setConfig(false,AdNetworkID_Android.PACKAGE_NAME,"Elephant Simulator","3", networkHandler, MelrovikAds.ScreenOrientation_Landscape);
 		}
 
 		//Test case for banner on Main Menu with position as Top Left.
